@@ -1,0 +1,47 @@
+using System;
+using System.Reflection;
+namespace Agilent.Infiniium.AppFW.Basics
+{
+    public class AteType
+    {
+        public struct PluginMethodInfo
+        {
+            public readonly string PublishedName;
+            public readonly Delegate Method;
+            public PluginMethodInfo(string publishedName, Delegate method)
+            {
+                this.PublishedName = publishedName;
+                this.Method = method;
+            }
+        }
+        public struct PluginPropertyInfo
+        {
+            public readonly string PublishedName;
+            public readonly object Owner;
+            public readonly PropertyInfo Property;
+            /// <summary>
+            /// The owner may be an object instance or a Type object standing in for a static class;
+            /// the property is looked up on whichever type applies. Property stays null when no
+            /// public property has actualName.
+            /// </summary>
+            public PluginPropertyInfo(string publishedName, object owner, string actualName)
+            {
+                this.PublishedName = publishedName;
+                this.Owner = owner;
+                // new object().GetType().GetType() is the runtime type of a Type object, so this
+                // branch is taken only when a Type was passed as owner.
+                if (owner.GetType() == new object().GetType().GetType())
+                {
+                    // This is a static type not an instance.  
+                    // It must be a Type structure so cast it back to that type.
+                    var owningType = (Type)owner;
+                    this.Property = owningType.GetProperty(actualName);
+                }
+                else
+                {
+                    this.Property = owner.GetType().GetProperty(actualName);
+                }
+            }
+        }
+    }
+}
