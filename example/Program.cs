@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Agilent.Infiniium.AppFW.Basics;
 namespace Agilent.Infiniium.AppFW.Basics.Example {
 	/// <summary>
 	/// Loads config.txt from the folder named by the first argument, or from the program's own

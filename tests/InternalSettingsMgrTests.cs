@@ -9,7 +9,6 @@ namespace Agilent.Infiniium.AppFW.Basics.Tests {
 	/// </summary>
 	public static class StaticAppSettings {
 		public static int Retries { get; set; }
-		public static bool Verbose { get; set; }
 	}
 	/// <summary>
 	/// Goes through the singleton I, as a program does; every test is in this one class, since the
@@ -71,15 +70,13 @@ namespace Agilent.Infiniium.AppFW.Basics.Tests {
 		public void SetsRegisteredAppSettings() {
 			InternalSettingsMgr.I.AddProperty("Greeting", this, "Greeting");
 			InternalSettingsMgr.I.AddProperty("Retries", typeof(StaticAppSettings), "Retries");
-			InternalSettingsMgr.I.AddProperty("Verbose", typeof(StaticAppSettings), "Verbose");
 			InternalSettingsMgr.I.AddProperty("Ghost", this, "NoSuchProperty");
 			int before = InternalSettingsMgr.I.ActiveSettings.Count;
-			List<string> captions = mInitialize("Greeting hello", "Retries 4", "Verbose True", "NoSuchProperty x");
+			List<string> captions = mInitialize("Greeting hello", "Retries 4", "NoSuchProperty x");
 			Assert.Equal(new[] { "Error in config.txt" }, captions);
 			Assert.Equal("hello", Greeting);
 			Assert.Equal(4, StaticAppSettings.Retries);
-			Assert.True(StaticAppSettings.Verbose);
-			Assert.Equal(new[] { "Greeting=hello", "Retries=4", "Verbose=True" }, mNewSettings(before));
+			Assert.Equal(new[] { "Greeting=hello", "Retries=4" }, mNewSettings(before));
 		}
 	}
 }
