@@ -157,7 +157,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				if (ppi.Property == null) {
 					continue;
 				}
-				if (ppi.Property.Name == command) {
+				if (ppi.PublishedName == command) {
 					result = true;
 					break;
 				}
@@ -183,7 +183,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				if (ppi.Property == null) {
 					continue;
 				}
-				if (ppi.Property.Name == command) {
+				if (ppi.PublishedName == command) {
 					result = ppi.Owner;
 					break;
 				}
@@ -205,7 +205,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				if (ppi.Property == null) {
 					continue;
 				}
-				if (ppi.Property.Name == command) {
+				if (ppi.PublishedName == command) {
 					result = ppi.Property;
 					break;
 				}
@@ -226,8 +226,9 @@ namespace Agilent.Infiniium.AppFW.Basics {
 			object interpretedValue = propertyValue;
 			// Determine the type of the property.
 			Type propertyType = pInfo.PropertyType;
-			// Only int and bool values are converted; any other property type gets the raw string.
-			// bool.Parse accepts True or False in any case, so "1" is rejected.
+			// Only int and bool values are converted; a string property gets the raw string and any
+			// other property type is rejected. bool.Parse accepts True or False in any case, so "1"
+			// is rejected.
 			if (propertyType == typeof(int)) {
 				try {
 					interpretedValue = int.Parse(propertyValue);
@@ -240,6 +241,8 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				} catch (Exception) {
 					valid = false;
 				}
+			} else if (!propertyType.IsInstanceOfType(interpretedValue)) {
+				valid = false;
 			}
 			if (!valid) {
 				errorMessage = string.Format(BAD_TYPE, propertyValue, propertyType);

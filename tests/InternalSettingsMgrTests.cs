@@ -16,6 +16,7 @@ namespace Agilent.Infiniium.AppFW.Basics.Tests {
 	/// </summary>
 	public class InternalSettingsMgrTests {
 		public string Greeting { get; set; }
+		public double Ratio { get; set; }
 		/// <summary>
 		/// Writes config.txt into a fresh folder, runs Initialize on it while a timer closes each
 		/// error box, and returns the captions of the boxes closed.
@@ -68,15 +69,16 @@ namespace Agilent.Infiniium.AppFW.Basics.Tests {
 		}
 		[Fact]
 		public void SetsRegisteredAppSettings() {
-			InternalSettingsMgr.I.AddProperty("Greeting", this, "Greeting");
+			InternalSettingsMgr.I.AddProperty("AppGreeting", this, "Greeting");
 			InternalSettingsMgr.I.AddProperty("Retries", typeof(StaticAppSettings), "Retries");
 			InternalSettingsMgr.I.AddProperty("Ghost", this, "NoSuchProperty");
+			InternalSettingsMgr.I.AddProperty("Ratio", this, "Ratio");
 			int before = InternalSettingsMgr.I.ActiveSettings.Count;
-			List<string> captions = mInitialize("Greeting hello", "Retries 4", "NoSuchProperty x");
-			Assert.Equal(new[] { "Error in config.txt" }, captions);
+			List<string> captions = mInitialize("AppGreeting hello", "Ratio 1.5", "Retries 4", "Ghost x");
+			Assert.Equal(new[] { "Error in config.txt", "Error in config.txt" }, captions);
 			Assert.Equal("hello", Greeting);
 			Assert.Equal(4, StaticAppSettings.Retries);
-			Assert.Equal(new[] { "Greeting=hello", "Retries=4" }, mNewSettings(before));
+			Assert.Equal(new[] { "AppGreeting=hello", "Retries=4" }, mNewSettings(before));
 		}
 	}
 }
