@@ -28,13 +28,9 @@ namespace Agilent.Infiniium.AppFW.Basics
             {
                 this.PublishedName = publishedName;
                 this.Owner = owner;
-                // new object().GetType().GetType() is the runtime type of a Type object, so this
-                // branch is taken only when a Type was passed as owner.
-                if (owner.GetType() == new object().GetType().GetType())
+                if (owner is Type owningType)
                 {
                     // This is a static type not an instance.  
-                    // It must be a Type structure so cast it back to that type.
-                    var owningType = (Type)owner;
                     this.Property = owningType.GetProperty(actualName);
                 }
                 else
