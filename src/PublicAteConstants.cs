@@ -11,9 +11,6 @@ namespace Agilent.Infiniium.AppFW.Basics
         private const double KILO = 1e3;
         private const double MEGA = 1e6;
 
-        /// <summary>
-        /// KILO * KILO gives 32 * 1e6, so 32,000,000; MEGA is not used for this.
-        /// </summary>
-        public static readonly double MaxMemForFunctions = 32 * KILO * KILO;
+        public static readonly double MaxMemForFunctions = 32 * MEGA;
     }
 }
