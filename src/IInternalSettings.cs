@@ -12,8 +12,8 @@ namespace Agilent.Infiniium.AppFW.Basics {
 		int TraceTestStepFlow { get; }
 
 		/// <summary>
-		/// Registers a plugin property under actualName; owner may be an instance or a Type for a
-		/// static property.
+		/// Registers the plugin property actualName under publishedName; owner may be an instance or
+		/// a Type for a static property.
 		/// </summary>
 		void AddProperty(string publishedName, object owner, string actualName);
 	}

@@ -22,7 +22,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 		/// Initialize are not seen by that parse.
 		/// </summary>
 		private static readonly List<AteType.PluginPropertyInfo> mAppProperties = new List<AteType.PluginPropertyInfo>();
-		private List<InternalSettingsMgr.NameValuePair> mActiveSettings = new List<InternalSettingsMgr.NameValuePair>();
+		private List<NameValuePair> mActiveSettings = new List<NameValuePair>();
 		private static readonly InternalSettingsMgr sInstance = new InternalSettingsMgr();
 		public struct NameValuePair {
 			private readonly string mName;
@@ -42,7 +42,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 			get { return sInstance; }
 		}
 		#region IInternalSettings Members
-		public List<InternalSettingsMgr.NameValuePair> ActiveSettings {
+		public List<NameValuePair> ActiveSettings {
 			get { return mActiveSettings; }
 		}
 		private bool mAnalyzeTimeouts;
@@ -114,13 +114,13 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				// used, so a value cannot contain spaces.
 				string rawLine = streamReader.ReadLine().Replace('\t', ' ');
 				string[] lineParts = rawLine.Split(new char[] { ' ' });
-				string line = lineParts[0].Trim();
+				string propertyName = lineParts[0].Trim();
 				// Blank lines and lines whose first word starts with # are skipped without a
 				// message.
-				if (line.Length > 0 && (!line.StartsWith(COMMENT))) {
+				if (propertyName.Length > 0 && (!propertyName.StartsWith(COMMENT))) {
 					string errorMessage = string.Empty;
 					// Names are matched with ==, so a wrong case counts as an unknown property.
-					if (mIsProperty(line)) {
+					if (mIsProperty(propertyName)) {
 						if (lineParts.Length < 2) {
 							errorMessage = ERROR_PREFIX + rawLine + "\r\nNo value specified." + ERROR_SUFFIX;
 							MessageBox.Show(errorMessage, ERROR_CAPTION);
@@ -129,13 +129,13 @@ namespace Agilent.Infiniium.AppFW.Basics {
 						string value = lineParts[1].Trim();
 						// Each bad line gets its own message box and is skipped; parsing carries
 						// on with the next line.
-						bool changed = mSetProperty(line, value, ref errorMessage);
+						bool changed = mSetProperty(propertyName, value, ref errorMessage);
 						if (!changed) {
 							MessageBox.Show(ERROR_PREFIX + rawLine + "\r\n" + errorMessage + ERROR_SUFFIX, ERROR_CAPTION);
 							continue;
 						}
 					} else {
-						errorMessage = ERROR_PREFIX + rawLine + "\r\nProperty '" + line + "' does not exist. \r\nNote: Property names are case sensitive." + ERROR_SUFFIX;
+						errorMessage = ERROR_PREFIX + rawLine + "\r\nProperty '" + propertyName + "' does not exist. \r\nNote: Property names are case sensitive." + ERROR_SUFFIX;
 						MessageBox.Show(errorMessage, ERROR_CAPTION);
 					}
 				}
@@ -248,8 +248,7 @@ namespace Agilent.Infiniium.AppFW.Basics {
 				errorMessage = string.Format(BAD_TYPE, propertyValue, propertyType);
 				return false;
 			}
-			// The owner is null for a static property, since the registered Type was stored as
-			// owner.
+			// For a static property the owner is the registered Type, which SetValue ignores.
 			pInfo.SetValue(this.mGetPropertyOwner(propertyName), interpretedValue, null);
 			// Only successfully applied settings are recorded, in file order, so a name set twice
 			// appears twice.
